@@ -1,0 +1,118 @@
+using UnityEngine;
+using System.Collections;
+
+public class ZombieZero : MonoBehaviour {
+
+	Animator animator;  
+	public bool ataqueBarril; 
+	public GameObject zombieXXX; 
+	public LayerMask barril; 
+	public LayerMask bala; 
+	public LayerMask balaRevolver; 
+	public LayerMask perdigon; 
+	public LayerMask balaFusil; 
+	public LayerMask enemigo;
+	public LayerMask balaFranco;
+	public Transform radioImpacto; //No es aconsejable usar radios externos a la caja de un objeto, pero he de hacerlo para que coincidan la aparicion de sangre con el impacto del barril 
+		
+	public GameObject sangre; 
+	public GameObject[] objDinero; 
+	
+	float posicionXZombie; 
+	public float velocidadZombie0 = -0.45f;
+	public int vida = 2; 
+	public int cantidadDeSuerte = 5; 
+	
+	void Awake(){
+		animator = zombieXXX.GetComponent<Animator>(); 
+	}
+	
+	void Start () {
+		Physics2D.IgnoreLayerCollision (8,8); //Los objetos de la Layer 8 no colisionan entre si
+		NotificationCenter.DefaultCenter().AddObserver(this, "aplicarBombaZombies" );
+		NotificationCenter.DefaultCenter().AddObserver(this, "magiaEspecial" );
+		NotificationCenter.DefaultCenter().AddObserver(this, "acabarPartida" );
+	}
+
+	void acabarPartida (Notification notification)
+	{
+		Destroy(gameObject);
+	}
+	
+	void magiaEspecial (Notification notification)
+	{
+		StartCoroutine(zombieMuere());
+	}
+	
+	void FixedUpdate () {
+		rigidbody2D.velocity = new Vector2(velocidadZombie0, rigidbody2D.velocity.y);
+		if(!Physics2D.OverlapCircle(radioImpacto.position, 0.3f, barril))
+		{
+			animator.SetBool("ataqueBarril",false); 
+		}
+	}
+	
+	void OnTriggerEnter2D (Collider2D collision){ 
+		if(Physics2D.OverlapCircle(radioImpacto.position, 0.3f, barril))
+		{
+			animator.SetBool("ataqueBarril",true); 
+		}
+		if(Physics2D.OverlapCircle(radioImpacto.position, 0.3f, bala))
+		{
+			vida--; 
+		}
+		if(Physics2D.OverlapCircle(radioImpacto.position, 0.3f, balaRevolver))
+		{
+			vida = vida-2; 
+		}
+		if(Physics2D.OverlapCircle(radioImpacto.position, 0.2f, perdigon))
+		{
+			vida = vida-4; 
+		}
+		if(Physics2D.OverlapCircle(radioImpacto.position, 0.2f, balaFusil))
+		{
+			vida = vida-3; 
+		}
+		if(Physics2D.OverlapCircle(radioImpacto.position, 0.2f, balaFranco))
+		{
+			vida = vida-5; 
+		}
+		if(vida < 1)
+		{
+			StartCoroutine(zombieMuere());
+			velocidadZombie0 = 1f; 
+			sangre.SetActive(true); 
+		}
+	} 
+
+	public IEnumerator zombieMuere(){
+		animator.SetInteger("vidaAnim", 0);
+		yield return new WaitForSeconds(0.35f);
+		int suerte = Random.Range(0,cantidadDeSuerte); 
+		if(suerte == 1)
+		{
+			Instantiate(objDinero[Random.Range(0,objDinero.Length)],transform.position,Quaternion.identity);
+			//En el caso de que tenga suerte, se lanza el instaciate pertinente
+		}
+		Destroy(gameObject); 
+	}
+	
+	void aplicarBombaZombies (Notification notification)
+	{		
+		gameObject.rigidbody2D.fixedAngle = false; 
+		posicionXZombie = gameObject.transform.position.x; 
+		float posicionXBomba = (float)notification.data; 
+		
+		if (posicionXZombie < posicionXBomba){
+			velocidadZombie0 = -10f;
+			rigidbody2D.velocity = new Vector2(-20,6); //Lo tiro un poquito para la izquierda 
+		}
+		
+		if (posicionXZombie > posicionXBomba){
+			velocidadZombie0 = 10f;
+			rigidbody2D.velocity = new Vector2(20,6); 
+		}	
+		
+		StartCoroutine (zombieMuere());
+	}
+}
