@@ -29,7 +29,7 @@ void Update() {
 	}
 	
  if (girarPlanchaArriba) {
-       x2 = x1 + 1; planchaArriba.transform.rotation = Quaternion.Euler (x2,0,0);
+       x2 += 1; planchaArriba.transform.rotation = Quaternion.Euler (x2,0,0);
 	}
 
  if (girarPlanchaMedio) {
