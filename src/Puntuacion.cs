@@ -4,7 +4,7 @@
  * stored in EstadoJuego and grows with each incrementarDinero notification. Update advances the
  * clock, which picks a new wave every 40 seconds and pulses the wave label once per wave from wave
  * 2 onward. The third soldadoAmigoCaido posts acabarPartida. This component also observes that
- * message, which freezes the clock and lowers the music.
+ * message, which freezes the clock, lowers the music and shows the game-over panel.
  */
 using UnityEngine;
 using System.Collections;
@@ -33,6 +33,7 @@ public class Puntuacion : MonoBehaviour {
 	float y = 0.0504f;
 	bool crecerLetraWave = true;
 	bool finPartida;
+	public GameObject panelGameOver;
 	
 	// Use this for initialization
 	void Start () {
@@ -180,6 +181,7 @@ public class Puntuacion : MonoBehaviour {
 		finPartida = true;
 		// Lowers the music volume rather than stopping it.
 		this.GetComponent<AudioSource>().volume = 0.07f;
+		panelGameOver.SetActive(true);
 	}
 
 	void soldadoAmigoCaido(Notification notification){

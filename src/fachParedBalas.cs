@@ -210,6 +210,14 @@ public class fachParedBalas : MonoBehaviour {
 		
 		}
 		
+		if(TipoDeBala==4){//la granada nueva se registra en su Start
+			
+			yield return new WaitForSeconds(0.1f);
+			
+			NotificationCenter.DefaultCenter().PostNotification(this,"lanzandoBombaMano",anguloDisparo);
+			
+		}
+		
 	}
 	
 	public IEnumerator recargaConTiempo(){

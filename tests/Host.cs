@@ -33,8 +33,13 @@ public abstract class HostTest : IDisposable
     {
         GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
-        foreach (Type t in otros) typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
+        foreach (Type t in otros) Add(go, t);
         return go.AddComponent<T>();
+    }
+
+    protected static Component Add(GameObject go, Type t)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
     }
 
     protected static T Active<T>(T c) where T : Component { c.gameObject.SetActive(true); return c; }

@@ -98,9 +98,14 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            foreach (GameObject go in Player.objects)
-                if (go.alive && go.activeInHierarchy && go.tag == tag) return go;
-            return null;
+            GameObject[] found = FindGameObjectsWithTag(tag);
+            return found.Length > 0 ? found[0] : null;
+        }
+
+        /// <summary>Host side: every live, active object with the tag.</summary>
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Player.objects.FindAll(go => go.alive && go.activeInHierarchy && go.tag == tag).ToArray();
         }
 
         public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }

@@ -1,0 +1,304 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CalnoDex;
+using UnityEngine;
+using Xunit;
+
+public class HudTests : MatchTest
+{
+    [Fact]
+    public void MoneyWavesLossesAndTheEndOfTheMatch()
+    {
+        EstadoJuego.estadoJuego.estadoDinero = 50;
+        Puntuacion hud = Hud();
+        ActualizarValoresGameOver fin = PanelGameOver(hud);
+        Player.Run(0.02f);
+        Post("incrementarDinero", 25);
+        Assert.Equal("$75", hud.dineroText.text);
+        Player.Run(9f - Time.time);
+        Assert.False(hud.audio.isPlaying);
+        Player.Run(0.06f);
+        Assert.True(hud.audio.isPlaying);
+        string[] romanos = { "I", "II", "III", "IV", "V", "VI", "VII", "VIII", "IX", "X", "XI", "XII", "XIII", "XIV", "XV" };
+        for (int ola = 1; ola <= 15; ola++)
+        {
+            float mayor = 0;
+            for (Player.Run(40 * ola - 39 - Time.time); Time.time < 40 * ola - 37; Player.Run(0.02f))
+                mayor = Math.Max(mayor, hud.actualText.transform.localScale.x);
+            Player.Run(40 * ola - 20 - Time.time);
+            Assert.Equal("Wave: " + romanos[ola - 1], hud.actualText.text);
+            Assert.Equal(ola == 1 ? new Vector3(1, 1, 1) : new Vector3(0.1251f, 0.0504f, 1), hud.actualText.transform.localScale);
+            Assert.True(ola == 1 || mayor > 0.16f);
+        }
+        Player.Run(601 - Time.time);
+        Assert.Equal("Wave: Die", hud.actualText.text);
+        string[] caidos = { "X", "XX", "XXX" };
+        foreach (string c in caidos)
+        {
+            Assert.DoesNotContain("acabarPartida", oyente.oidos);
+            Post("soldadoAmigoCaido");
+            Assert.Equal(c, hud.soldierText.text);
+        }
+        Assert.Contains("acabarPartida", oyente.oidos);
+        Assert.Equal(0.07f, hud.audio.volume);
+        Assert.Equal(new[] { "XVI", "75" }, new[] { fin.ValueWave.text, fin.valueMoney.text });
+        float reloj = hud.cronometro;
+        Player.Run(1);
+        Assert.Equal(reloj, hud.cronometro);
+        Assert.Equal(75, EstadoJuego.estadoJuego.estadoDinero);
+    }
+}
+
+public class ZombieTests : MatchTest
+{
+    static readonly Type[] tipos = { typeof(ZombieZero), typeof(ZombieOne), typeof(ZombieTwo), typeof(ZombieFive), typeof(ZombieEight) };
+
+    [Fact]
+    public void TheGeneratorSendsZombiesThatGrowInKindAndPaceWithTheWave()
+    {
+        Puntuacion hud = Hud();
+        Generador gen = Build<Generador>();
+        gen.transform.position = new Vector3(9, 1, 0);
+        gen.sincronizadorOla = hud;
+        gen.objZombie = Enumerable.Range(0, 13).Select(i => { ZombieZero z = Zombi<ZombieZero>(); z.name = "z" + i; return z.gameObject; }).ToArray();
+        gen.tiempoAparicionZombie = Enumerable.Range(0, 17).Select(i => 0.5f + 0.1f * i).ToArray();
+        Active(gen);
+        Player.Run(5f);
+        Assert.Equal(0, Cuantos("enemigo"));
+        Player.Run(0.06f);
+        Assert.InRange(GameObject.FindGameObjectWithTag("enemigo").transform.position.x, 8.9f, 9f);
+        var vistos = new HashSet<GameObject>();
+        List<int> tipo = new List<int>();
+        List<float> pausa = new List<float>();
+        float ultimo = Time.time;
+        for (int ola = 1; ola <= 2; ola++, hud.cronometro = 561)
+            for (float fin = Time.time + 30; Time.time < fin; Player.Run(0.02f))
+                foreach (GameObject z in GameObject.FindGameObjectsWithTag("enemigo"))
+                    if (vistos.Add(z) && vistos.Count > 1)
+                    {
+                        tipo.Add(int.Parse(z.name.Substring(1, z.name.IndexOf('(') - 1)) + 100 * ola);
+                        pausa.Add(Time.time - ultimo + 100 * ola);
+                        ultimo = Time.time;
+                    }
+        Assert.InRange(tipo.Where(t => t < 200).Max() - 100, 0, 7);
+        Assert.InRange(tipo.Max() - 200, 8, 12);
+        Assert.InRange(pausa.Where(p => p < 200).Max() - 100, 0.5f, 0.85f);
+        Assert.InRange(pausa.Max() - 200, 0.85f, 2.15f);
+        Post("acabarPartida");
+        Player.Run(5);
+        Assert.Equal(0, Cuantos("enemigo"));
+    }
+
+    [Fact]
+    public void ZombiesWalkLeftAndDieOfTheirWounds()
+    {
+        Puntuacion hud = Hud();
+        foreach (Type t in tipos)
+        {
+            MonoBehaviour z = Active(Zombi(t, 5, 1));
+            Player.Run(1);
+            float velocidad = (float)Campo(z, "velocidadZombie0");
+            Assert.Equal(velocidad, z.rigidbody2D.velocity.x);
+            Assert.InRange(z.transform.position.x, 5 + velocidad * 1.01f, 5 + velocidad * 0.97f);
+            Golpe(z, BalaFranco);
+            Assert.Equal(0, Anim(z).GetInteger("vidaAnim"));
+            Assert.True(((GameObject)Campo(z, "sangre")).activeSelf);
+            float fin = t == typeof(ZombieZero) ? 0.35f : 0.45f;
+            Player.Run(fin - 0.02f);
+            Assert.True(z != null && z.rigidbody2D.velocity.x != velocidad);
+            Player.Run(0.04f);
+            Assert.True(z == null);
+        }
+        Assert.Equal("$0", hud.dineroText.text);
+    }
+
+    [Fact]
+    public void EachBulletLayerTakesItsDamageWithinItsReach()
+    {
+        ZombieTwo z = Active(Zombi<ZombieTwo>());
+        z.vida = 16;
+        Player.Run(0.02f);
+        Golpe(z, Perdigon, 0.25f);
+        Golpe(z, Bala, 0.25f);
+        Assert.Equal(15, z.vida);
+        int[] capas = { Bala, BalaRevolver, Perdigon, BalaFusil, BalaFranco }, dano = { 1, 2, 4, 3, 5 };
+        for (int i = 0; i < 5; i++)
+        {
+            Assert.Equal(9, Anim(z).GetInteger("vidaAnim"));
+            Golpe(z, capas[i]);
+            Assert.Equal(15 - dano.Take(i + 1).Sum(), z.vida);
+        }
+        Assert.Equal(0, Anim(z).GetInteger("vidaAnim"));
+    }
+
+    [Fact]
+    public void EightShrugsOffPlainBulletsFiveRunsWhenHurtAndBarrelsAreAttacked()
+    {
+        ZombieEight ocho = Active(Zombi<ZombieEight>(2));
+        ZombieFive cinco = Active(Zombi<ZombieFive>(6));
+        GameObject barril = Cuerpo(6.1f, 0, Barril);
+        Player.Run(0.02f);
+        Golpe(ocho, Bala);
+        Assert.Equal(2, ocho.vida);
+        Assert.True(ocho.audio.isPlaying);
+        Assert.True(Anim(cinco).GetBool("ataqueBarril") == false);
+        Golpe(cinco, Bala);
+        Assert.True(Anim(cinco).GetBool("ataqueBarril"));
+        Player.Run(0.04f);
+        Assert.True(Anim(cinco).GetBool("ataqueBarril"));
+        Assert.Equal(-1.5f, cinco.rigidbody2D.velocity.x);
+        Assert.Equal(4, Anim(cinco).GetInteger("vidaAnim"));
+        barril.SetActive(false);
+        Player.Run(0.02f);
+        Assert.False(Anim(cinco).GetBool("ataqueBarril"));
+    }
+
+    [Fact]
+    public void TheMatchMessagesKillFlingOrRemoveEveryZombie()
+    {
+        MonoBehaviour[] zs = tipos.Concat(new[] { typeof(ZombieFour) }).Select(t => Active(Zombi(t, 5, 1))).ToArray();
+        Player.Run(0.02f);
+        Post("magiaEspecial");
+        Player.Run(0.5f);
+        Assert.True(zs.Take(5).All(z => z == null));
+        Assert.True(zs[5] != null);
+        Player.Run(0.52f);
+        Assert.True(zs[5] == null);
+
+        zs = tipos.Concat(new[] { typeof(ZombieFour) }).Select((t, i) => Active(Zombi(t, i, 1))).ToArray();
+        Player.Run(0.02f);
+        Post("aplicarBombaZombies", 2.5f);
+        Player.Run(0.02f);
+        Assert.Equal(new[] { false, false, false, true, true, false }, zs.Select(z => z != null && z.rigidbody2D.velocity.x > 0));
+        Assert.True(zs.Take(3).All(z => z.rigidbody2D.velocity.x < 0 && !z.rigidbody2D.fixedAngle));
+        Player.Run(0.5f);
+        Assert.True(zs.All(z => z == null));
+
+        zs = tipos.Select(t => Active(Zombi(t))).ToArray();
+        Player.Run(0.02f);
+        Post("acabarPartida");
+        Player.Run(0.02f);
+        Assert.True(zs.All(z => z == null));
+    }
+
+    [Fact]
+    public void MoneyDropsOneTimeInItsLuck()
+    {
+        Puntuacion hud = Hud();
+        for (int i = 0; i < 40; i++) Active(Zombi<ZombieZero>());
+        Player.Run(0.02f);
+        Post("magiaEspecial");
+        Player.Run(0.4f);
+        Assert.InRange(int.Parse(hud.dineroText.text.Substring(1)), 40, 120);
+    }
+}
+
+public class RisingZombieTests : MatchTest
+{
+    [Fact]
+    public void FallenZombiesRiseSevenSecondsLaterOnceAndDieBelowOne()
+    {
+        ZombieFour cuatro = Active(Zombi<ZombieFour>(5, 1));
+        ZombieResucitador resu = Active(Zombi<ZombieResucitador>(8, 1));
+        GameObject impacto = Impacto(cuatro).gameObject;
+        Player.Run(0.02f);
+        Golpe(cuatro, Perdigon);
+        Golpe(resu, BalaFusil);
+        Player.Run(0.1f);
+        Assert.Equal(new[] { 0f, 0f }, new[] { cuatro.rigidbody2D.velocity.x, resu.rigidbody2D.velocity.x });
+        Assert.True(!cuatro.collider2D.enabled && !impacto.activeSelf && cuatro.rigidbody2D.isKinematic && !resu.rigidbody2D.fixedAngle);
+        Player.Run(6.86f);
+        Assert.False(Anim(cuatro).GetBool("resucitar"));
+        Assert.Equal(Quaternion.identity, resu.transform.rotation);
+        Player.Run(1.0f);
+        Assert.True(Anim(cuatro).GetBool("resucitar"));
+        Assert.InRange(Angle(resu.transform.rotation.z, resu.transform.rotation.w), -45, -41);
+        Player.Run(1.0f);
+        Assert.InRange(Angle(resu.transform.rotation.z, resu.transform.rotation.w), -1.01f, -0.99f);
+        Assert.Equal(-0.75f, resu.rigidbody2D.velocity.x);
+        Assert.True(resu.rigidbody2D.fixedAngle);
+        Assert.Equal(0f, cuatro.rigidbody2D.velocity.x);
+        Player.Run(0.1f);
+        Assert.Equal(-0.5f, cuatro.rigidbody2D.velocity.x);
+        Assert.True(cuatro.collider2D.enabled && impacto.activeSelf && !cuatro.rigidbody2D.isKinematic);
+        Assert.Equal(4, Anim(cuatro).GetInteger("vidaAnim"));
+        Golpe(cuatro, Bala);
+        Player.Run(0.1f);
+        Assert.Equal(-0.5f, cuatro.rigidbody2D.velocity.x);
+        Golpe(cuatro, Bala);
+        Golpe(resu, BalaFranco);
+        Player.Run(0.02f);
+        Assert.True(cuatro == null && resu == null);
+    }
+}
+
+public class ShootingTests : MatchTest
+{
+    [Fact]
+    public void AWallShootsUntilEmptyAndOnlyItsSoldierReloadsIt()
+    {
+        GameObject[] alertas = Alertas();
+        paredDisparo p0 = Pared(0, alertas), p1 = Pared(1, alertas);
+        Soldado2D s0 = Soldado(0);
+        Soldado(1);
+        Player.Run(0.02f);
+        p1.gameObject.SendMessage("OnMouseDown");
+        for (int i = 5; i >= 0; i--)
+        {
+            p0.audio.Stop();
+            p0.gameObject.SendMessage("OnMouseDown");
+            Assert.True(p0.audio.isPlaying);
+            Assert.Equal(i, p0.numeroDeBalas);
+        }
+        Assert.Equal(7, Cuantos("municion"));
+        Assert.Equal(new[] { true, false, false, false }, alertas.Select(a => a.activeSelf));
+        p0.audio.Stop();
+        p0.gameObject.SendMessage("OnMouseDown");
+        Assert.False(p0.audio.isPlaying);
+        Recargar(0);
+        Assert.True(s0.audio.isPlaying && s0.GetComponent<Animator>().GetBool("Reload"));
+        Assert.Equal(new[] { "recargaArma=6" }, oyente.oidos);
+        Player.Run(0.5f);
+        Recargar(0);
+        Assert.Single(oyente.oidos);
+        Player.Run(0.4f);
+        Assert.Equal(0, p0.numeroDeBalas);
+        Player.Run(0.1f);
+        Assert.Equal(new[] { 6, 5 }, new[] { p0.numeroDeBalas, p1.numeroDeBalas });
+        Assert.False(alertas[0].activeSelf);
+    }
+
+    [Fact]
+    public void Soldier0FireButtonReloadsItsFloor()
+    {
+        paredDisparo p = Pared(2, Alertas());
+        Soldado0 s = Active(Build<Soldado0>(typeof(AudioSource)));
+        s.planta = 2; s.xRecarga = 300; s.yRecarga = 100;
+        Player.Run(0.02f);
+        p.gameObject.SendMessage("OnMouseDown");
+        Player.Click(310, 110);
+        Player.Run(1.04f);
+        Assert.Equal(6, p.numeroDeBalas);
+        Assert.Contains("Recarga", consola.ToString());
+    }
+
+    [Fact]
+    public void BulletsFlyRightAndGoSoonAfterMeetingAnEnemy()
+    {
+        Cuerpo(0.2f);
+        var balas = new (MonoBehaviour, float, float)[] { (Build<Bala>(typeof(Rigidbody2D)), 30, 0.05f),
+            (Build<BalaMetralleta>(typeof(Rigidbody2D)), 30, 0.1f), (Build<balaFranco>(typeof(Rigidbody2D)), 25, 0.2f) };
+        foreach (var (b, _, _) in balas) { Poner(b, "enemigo", (LayerMask)(1 << Enemigo)); Active(b); }
+        MonoBehaviour lejos = Active(Build<Bala>(typeof(Rigidbody2D)));
+        lejos.transform.position = new Vector3(0, 5, 0);
+        foreach (var (b, velocidad, espera) in balas)
+        {
+            Player.Run(espera - Time.time + 0.001f);
+            Assert.True(b != null && b.rigidbody2D.velocity.x == velocidad);
+            Player.Run(0.04f);
+            Assert.True(b == null);
+        }
+        Assert.True(lejos != null);
+    }
+}
