@@ -302,3 +302,214 @@ public class ShootingTests : MatchTest
         Assert.True(lejos != null);
     }
 }
+
+public class WeaponTests : MatchTest
+{
+    static GameObject Recogida(Type tipo)
+    {
+        GameObject go = Obj(tipo.Name);
+        go.SetActive(false);
+        go.tag = "arma";
+        Add(go, tipo);
+        return go;
+    }
+
+    static GeneradorArma GeneradorArmas(int comprado)
+    {
+        EstadoJuego.estadoJuego.mejoraEstadoArmas = comprado;
+        GeneradorArma gen = Build<GeneradorArma>();
+        gen.comodinGenerador = true;
+        gen.plantaArmaGenerador = 1;
+        gen.tiempoAparicionArma = new[] { 2f };
+        gen.objArma = new[] { Recogida(typeof(Revolver)) };
+        return Active(gen);
+    }
+
+    [Fact]
+    public void APickupFromTheGeneratorArmsItsFloorForTwentySeconds()
+    {
+        GameObject[] alertas = Alertas();
+        paredDisparo p0 = Pared(0, alertas), p1 = Pared(1, alertas);
+        Soldado2D s0 = Soldado(0), s1 = Soldado(1);
+        GeneradorArmas(0);
+        Player.Run(12f);
+        Assert.Equal(0, Cuantos("arma"));
+        Player.Run(0.04f);
+        GameObject arma = GameObject.FindGameObjectWithTag("arma");
+        Vector3 escala = arma.transform.localScale;
+        Player.Run(0.5f);
+        Assert.NotEqual(escala, arma.transform.localScale);
+        Assert.Equal(1, arma.GetComponent<Revolver>().plantaArma);
+        arma.SendMessage("OnMouseDown");
+        Player.Run(0.28f);
+        Assert.True(arma == null);
+        Assert.Equal(0, p1.TipoDeBala);
+        Player.Run(0.04f);
+        Assert.Equal(new[] { 0, 1, 6 }, new[] { p0.TipoDeBala, p1.TipoDeBala, p1.numeroDeBalas });
+        Assert.Same(p1.revolverSound, p1.audio.clip);
+        Player.Run(0.06f);
+        Assert.Equal(new[] { true, true, false, false, false }, Armas(s1));
+        Assert.Equal(new[] { true, false, false, false, false }, Armas(s0));
+        Player.Run(20f);
+        Assert.Equal(new[] { 0, 6 }, new[] { p1.TipoDeBala, p1.numeroDeBalas });
+        Assert.Same(p1.pistolaSound, p1.audio.clip);
+        Assert.Equal(new[] { true, false, false, false, false }, Armas(s1));
+    }
+
+    [Fact]
+    public void TheGeneratorWaitsForABoughtWeaponAFreeFieldAndARunningMatch()
+    {
+        GeneradorArmas(-1);
+        Player.Run(16f);
+        Assert.Equal(0, Cuantos("arma"));
+        GeneradorArmas(0);
+        Player.Run(12.1f);
+        GameObject primera = GameObject.FindGameObjectWithTag("arma");
+        Player.Run(5.9f);
+        Assert.Equal(new[] { primera }, GameObject.FindGameObjectsWithTag("arma"));
+        Player.Run(1f);
+        Assert.Equal(0, Cuantos("arma"));
+        Player.Run(1.1f);
+        GameObject segunda = GameObject.FindGameObjectWithTag("arma");
+        Post("acabarPartida");
+        segunda.SendMessage("OnMouseDown");
+        Player.Run(10f);
+        Assert.Equal(0, Cuantos("arma"));
+    }
+
+    [Fact]
+    public void EachWeaponHasItsRoundsSoundAndPaceAndOnePickupInBetweenKeepsItsTime()
+    {
+        paredDisparo p = Pared(2, Alertas());
+        Soldado2D s = Soldado(2);
+        Animator anim = s.GetComponent<Animator>();
+        Type[] tipos = { typeof(Revolver), typeof(Escopeta), typeof(Fusil), typeof(Francotirador) };
+        AudioClip[] sonidos = { p.revolverSound, p.escopetaSound, p.rifleSound, p.francoSound };
+        int[] balas = { 6, 5, 6, 6 };
+        float primera = 0, segunda = 0;
+        for (int n = 1; n <= 4; n++)
+        {
+            GameObject arma = Active(Recogida(tipos[n - 1]).transform).gameObject;
+            Player.Run(0.02f);
+            Post("asignarPlantaAArma", 2);
+            arma.SendMessage("OnMouseDown");
+            if (n == 1) primera = Time.time; else if (n == 2) segunda = Time.time;
+            Player.Run(0.4f);
+            Assert.Equal(new[] { n, balas[n - 1] }, new[] { p.TipoDeBala, p.numeroDeBalas });
+            Assert.Same(sonidos[n - 1], p.audio.clip);
+            Assert.True(Armas(s)[n]);
+            anim.SetBool("Reload", false);
+            p.gameObject.SendMessage("OnMouseDown");
+            p.gameObject.SendMessage("OnMouseDown");
+            bool pausa = n == 2 || n == 4;
+            Assert.Equal(balas[n - 1] - (pausa ? 1 : 2), p.numeroDeBalas);
+            Assert.Equal(pausa, anim.GetBool("Reload"));
+            Player.Run(1.02f);
+        }
+        Player.Run(primera + 20.5f - Time.time);
+        Assert.Equal(4, p.TipoDeBala);
+        Assert.True(Armas(s)[4]);
+        Player.Run(segunda + 20.5f - Time.time);
+        Assert.Equal(0, p.TipoDeBala);
+        Assert.Equal(new[] { true, false, false, false, false }, Armas(s));
+    }
+
+    [Fact]
+    public void Soldier0ShowsTheShotgunOrRifleOnItsFloorThenThePistol()
+    {
+        Soldado0 s = Build<Soldado0>(typeof(SpriteRenderer), typeof(AudioSource));
+        s.planta = 3; s.xRecarga = 700;
+        s.soldadoderechapistola = new Sprite(); s.soldadoderechaescopeta = new Sprite(); s.soldadoderechafusil = new Sprite();
+        SpriteRenderer sprite = Active(s).GetComponent<SpriteRenderer>();
+        Player.Run(0.02f);
+        foreach (var (n, esperado) in new[] { (1, s.soldadoderechaescopeta), (2, s.soldadoderechafusil) })
+        {
+            Post("ArmaEspecial", n);
+            Post("ComprobarArmaYPlanta", 3);
+            Player.Run(0.2f);
+            Assert.Same(esperado, sprite.sprite);
+            Player.Run(20f);
+            Assert.Same(s.soldadoderechapistola, sprite.sprite);
+        }
+        Post("ArmaEspecial", 1);
+        Post("ComprobarArmaYPlanta", 0);
+        Player.Run(0.2f);
+        Assert.Same(s.soldadoderechapistola, sprite.sprite);
+    }
+}
+
+public class FacadeTests : MatchTest
+{
+    [Fact]
+    public void FiveButtonsFireWithTheirAnglesAndTheLauncherThrowsAGrenadeThatExplodes()
+    {
+        fachParedBalas f = Build<fachParedBalas>(typeof(AudioSource));
+        f.generadorBalas = Obj("canon");
+        BombaMano bomba = Prefab<BombaMano>("granada", "granada", typeof(Rigidbody2D));
+        bomba.rigidbody2D.isKinematic = true;
+        bomba.enemigo = 1 << Enemigo;
+        bomba.suelo = 1 << Suelo;
+        bomba.Explosion = Prefab<Explosion>("explosion", "explosion").gameObject;
+        f.municion = new[] { BalaPrefab(), BalaPrefab(), BalaPrefab(), null, bomba.gameObject };
+        f.escopetaSound = new AudioClip(); f.rifleSound = new AudioClip(); f.lanzaGranadas = new AudioClip();
+        Active(f);
+        Player.Run(0.02f);
+        float[] angulos = { -100, -50, -30, -20, -15 };
+        for (int i = 0; i < 6; i++)
+        {
+            TapRun(0.15f + 0.18f * (i % 5), 0.9f);
+            Assert.Equal(angulos[i % 5], f.anguloDisparo);
+            Assert.Equal(5 - i, f.numeroDeBalas);
+        }
+        TapRun(0.35f, 0.9f);
+        Assert.Equal(-100, f.anguloDisparo);
+        Post("recargaArma", 6);
+        Post("comprobadorPlanta", 0);
+        Player.Run(0.32f);
+        Assert.Equal(6, f.numeroDeBalas);
+        foreach (var (n, balas, sonido) in new[] { (1, 5, f.escopetaSound), (2, 6, f.rifleSound), (4, 6, f.lanzaGranadas) })
+        {
+            Post("ArmaEspecial", n);
+            Post("ComprobarArmaYPlanta", 0);
+            Player.Run(0.32f);
+            Assert.Equal(new[] { n, balas }, new[] { f.TipoDeBala, f.numeroDeBalas });
+            Assert.Same(sonido, f.audio.clip);
+            TapRun(0.35f, 0.9f);
+            TapRun(0.35f, 0.9f);
+            Assert.Equal(balas - (n == 1 ? 1 : 2), f.numeroDeBalas);
+            Player.Run(n == 1 ? 1 : 0);
+        }
+        Player.Run(0.1f);
+        BombaMano[] granadas = GameObject.FindGameObjectsWithTag("granada").Select(g => g.GetComponent<BombaMano>()).ToArray();
+        Assert.Equal(2, granadas.Length);
+        Assert.True(granadas.All(g => !g.rigidbody2D.isKinematic && g.rigidbody2D.velocity.x == -0.5f && !g.transform.rotation.Equals(Quaternion.identity)));
+        foreach (BombaMano g in granadas) Cuerpo(g.transform.position.x, g.transform.position.y + 0.3f, Suelo);
+        Player.Run(0.04f);
+        Assert.True(granadas.All(g => g == null));
+        Assert.Equal(2, Cuantos("explosion"));
+        GameObject explosion = GameObject.FindGameObjectWithTag("explosion");
+        Assert.Equal("explosion(Clone)", explosion.name);
+        Assert.DoesNotContain(oyente.oidos, o => o.StartsWith("aplicarBombaZombies"));
+        Player.Run(1.44f);
+        Assert.True(explosion != null);
+        Player.Run(0.08f);
+        Assert.Equal(0, Cuantos("explosion"));
+        Player.Run(19f);
+        Assert.Equal(0, f.TipoDeBala);
+    }
+
+    [Fact]
+    public void TheBigExplosionFlingsTheZombiesFromItsPlace()
+    {
+        Explosion e = Build<Explosion>();
+        e.name = "explosion";
+        e.transform.position = new Vector3(3, 1, 0);
+        Active(e);
+        Player.Run(0.02f);
+        Assert.Contains("aplicarBombaZombies=3", oyente.oidos);
+        Player.Run(2.46f);
+        Assert.True(e != null);
+        Player.Run(0.04f);
+        Assert.True(e == null);
+    }
+}
