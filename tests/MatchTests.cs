@@ -513,3 +513,253 @@ public class FacadeTests : MatchTest
         Assert.True(e == null);
     }
 }
+
+public class SpecialPowerTests : MatchTest
+{
+    static GameObject Apagado(string nombre, Type tipo = null)
+    {
+        GameObject go = Obj(nombre);
+        go.SetActive(false);
+        if (tipo != null) Add(go, tipo);
+        return go;
+    }
+
+    static BotonMagia Boton(int fase)
+    {
+        EstadoJuego.estadoJuego.mejoraEstadoArmaEspecial = 4;
+        BotonMagia b = Build<BotonMagia>();
+        b.reconocedorDeFase = fase; b.xRecarga = 0.6f; b.yRecarga = 0.8f;
+        b.explosion1 = Apagado("e1"); b.explosion2 = Apagado("e2"); b.explosion3 = Apagado("e3");
+        b.particulasBoton = Apagado("particulas"); b.planoLuz = Apagado("luz"); b.rayoMoyano = Apagado("rayo", typeof(SuperLaser));
+        Helicoptero heli = Prefab<Helicoptero>("heli", "heli", typeof(Rigidbody2D), typeof(AudioSource));
+        heli.balasParticulas = Obj("balas", 0, 0, heli.transform);
+        heli.balasParticulas.SetActive(false);
+        heli.miniExplosiones = Prefab<disparoHelicoptero>("mini", "mini").gameObject;
+        b.HelicopteroJose = heli.gameObject;
+        return Active(b);
+    }
+
+    static int Magias(Oyente o) { return o.oidos.Count(n => n == "magiaEspecial"); }
+
+    [Fact]
+    public void TheFullBarFiresTheRayAndFillsAgainUntilTheMatchEnds()
+    {
+        BotonMagia b = Boton(0);
+        Player.Run(44.4f);
+        TapRun(0.7f, 0.85f);
+        Assert.False(b.planoLuz.activeSelf || b.particulasBoton.activeSelf);
+        Player.Run(0.4f);
+        Assert.True(b.particulasBoton.activeSelf);
+        Quaternion giro = b.particulasBoton.transform.rotation;
+        TapRun(0.7f, 0.85f);
+        Assert.True(b.planoLuz.activeSelf);
+        Assert.False(b.particulasBoton.activeSelf || giro.Equals(b.particulasBoton.transform.rotation));
+        Player.Run(2.62f);
+        Assert.False(b.rayoMoyano.activeSelf);
+        Player.Run(0.04f);
+        Assert.True(b.rayoMoyano.activeSelf);
+        Assert.Equal(1, Magias(oyente));
+        Player.Run(0.78f);
+        Assert.False(b.rayoMoyano.activeSelf);
+        Assert.True(b.rayoMoyano.transform.localScale.x < 1);
+        b.rayoMoyano.SetActive(true);
+        Player.Run(2.76f);
+        Assert.False(b.rayoMoyano.activeSelf);
+        Assert.Equal(new Vector3(0.4f, 1.259877f, 0.8223071f), b.rayoMoyano.transform.localScale);
+        TapRun(0.7f, 0.85f);
+        Assert.Equal(1, Magias(oyente));
+        Player.Run(44.5f);
+        Post("acabarPartida");
+        TapRun(0.7f, 0.85f, 3f);
+        Assert.Equal(1, Magias(oyente));
+    }
+
+    [Fact]
+    public void TheHelicopterFliesShootsAndGoes()
+    {
+        Boton(1);
+        Player.Run(45f);
+        TapRun(0.7f, 0.85f);
+        GameObject heli = GameObject.FindGameObjectWithTag("heli");
+        Assert.Equal(new Vector3(-20.26f, 1.1f, -13.91f), heli.transform.position);
+        float[] magias = { 4.42f, 0.06f, 1.76f, 1.76f, 1.76f, 2f };
+        for (int i = 0; i < 6; i++) { Player.Run(magias[i]); Assert.Equal(Math.Min(i, 4), Magias(oyente)); }
+    }
+
+    [Fact]
+    public void TheHelicopterItself()
+    {
+        Helicoptero heli = Active(Build<Helicoptero>(typeof(Rigidbody2D), typeof(AudioSource)));
+        heli.balasParticulas = Obj("balas");
+        heli.balasParticulas.SetActive(false);
+        heli.miniExplosiones = Prefab<disparoHelicoptero>("mini", "mini").gameObject;
+        int[] minis = { 0, 3, 5, 5, 0 };
+        float[] cuando = { 4.5f, 5f, 7f, 10.5f, 11.6f };
+        Player.Run(2.9f);
+        Assert.Equal(5f, heli.rigidbody2D.velocity.x);
+        Player.Run(0.2f);
+        Assert.Equal(1.5f, heli.rigidbody2D.velocity.x);
+        for (int i = 0; i < 5; i++) { Player.Run(cuando[i] - Time.time); Assert.Equal(minis[i], Cuantos("mini")); }
+        Assert.True(heli.balasParticulas.activeSelf);
+        Player.Run(14.5f - Time.time);
+        Assert.True(heli != null);
+        Player.Run(0.1f);
+        Assert.True(heli == null);
+    }
+
+    [Fact]
+    public void TheExplosionsShowOneAfterAnotherTwice()
+    {
+        foreach (int fase in new[] { 2, 3 })
+        {
+            BotonMagia b = Boton(fase);
+            Player.Run(45f);
+            int antes = Magias(oyente);
+            TapRun(0.7f, 0.85f);
+            Assert.Equal(new[] { true, false, false }, new[] { b.explosion1.activeSelf, b.explosion2.activeSelf, b.explosion3.activeSelf });
+            Player.Run(0.6f);
+            Assert.True(b.explosion2.activeSelf && b.explosion3.activeSelf);
+            Assert.Equal(antes + 2, Magias(oyente));
+            Player.Run(1f);
+            Assert.False(b.explosion1.activeSelf || b.explosion2.activeSelf || b.explosion3.activeSelf);
+            UnityEngine.Object.Destroy(b.gameObject);
+        }
+    }
+}
+
+public class BarricadeInnocentTests : MatchTest
+{
+    [Fact]
+    public void TheBarricadeWearsDownUnderEnemiesAndSoundsAtItsThresholds()
+    {
+        Barril b = null;
+        int[] aguante = { 50, 75, 125, 175, 225, 275 };
+        for (int nivel = 0; nivel < 6; nivel++)
+        {
+            EstadoJuego.estadoJuego.mejoraEstadoBarril = nivel;
+            b = Active(Build<Barril>(typeof(AudioSource)));
+            Player.Run(0.02f);
+            Assert.Equal(aguante[nivel], b.aguanteBarril);
+        }
+        b.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(Obj("amigo")));
+        Assert.Equal(275, b.aguanteBarril);
+        List<int> sonidos = new List<int>();
+        int pasos = 0;
+        for (Collision2D zombi = new Collision2D(Cuerpo(0)); b != null; pasos++, Player.Run(0.02f))
+        {
+            b.gameObject.SendMessage("OnCollisionStay2D", zombi);
+            if (b.audio.isPlaying) { sonidos.Add(b.aguanteBarril); b.audio.Stop(); }
+        }
+        Assert.Equal(new[] { 224, 174, 124, 74, 24 }, sonidos);
+        Assert.Equal(276, pasos);
+    }
+
+    [Fact]
+    public void InnocentsComeAfterTheGraceWalkAndFallWhenShot()
+    {
+        Inocente prefab = Prefab<Inocente>("inocente", "inocente", typeof(Rigidbody2D), typeof(Collider2D), typeof(AudioSource));
+        prefab.inocenteDead = prefab.audio;
+        prefab.inocenteXXX = Obj("anim", 0, 0, prefab.transform);
+        prefab.inocenteXXX.AddComponent<Animator>();
+        GeneradorInocente gen = Build<GeneradorInocente>();
+        gen.inocente = prefab.gameObject;
+        gen.tiempoAparicionInocente = new[] { 2f, 2f, 2f };
+        Active(gen);
+        Player.Run(7f);
+        Assert.Equal(0, Cuantos("inocente"));
+        Player.Run(0.1f);
+        Inocente uno = GameObject.FindGameObjectWithTag("inocente").GetComponent<Inocente>();
+        Collision2D bala = new Collision2D(Obj("bala")), soldado = new Collision2D(Obj("soldado"));
+        bala.gameObject.tag = "municion";
+        soldado.gameObject.tag = "soldado";
+        uno.gameObject.SendMessage("OnCollisionEnter2D", bala);
+        Player.Run(0.8f);
+        Assert.Equal(-2f, uno.rigidbody2D.velocity.x);
+        Assert.Empty(oyente.oidos);
+        uno.gameObject.SendMessage("OnCollisionEnter2D", bala);
+        uno.gameObject.SendMessage("OnCollisionEnter2D", bala);
+        Player.Run(0.02f);
+        Assert.Equal(new[] { "soldadoAmigoCaido" }, oyente.oidos);
+        Assert.True(uno.inocenteDead.isPlaying && uno.rigidbody2D.isKinematic && !uno.collider2D.enabled);
+        Assert.Equal(0f, uno.rigidbody2D.velocity.x);
+        Assert.True(uno.inocenteXXX.GetComponent<Animator>().GetBool("inocenteMuerto"));
+        Player.Run(3.4f);
+        Assert.True(uno != null);
+        Player.Run(0.1f);
+        Assert.True(uno == null);
+        GameObject dos = GameObject.FindGameObjectWithTag("inocente");
+        dos.SendMessage("OnCollisionEnter2D", soldado);
+        Player.Run(0.02f);
+        Assert.True(dos == null);
+        Post("acabarPartida");
+        GameObject[] quedan = GameObject.FindGameObjectsWithTag("inocente");
+        Player.Run(10f);
+        Assert.Equal(quedan, GameObject.FindGameObjectsWithTag("inocente"));
+    }
+}
+
+public class SoldierTests : MatchTest
+{
+    [Fact]
+    public void ATurnedSoldierIsReplacedOnItsFloorOnly()
+    {
+        Soldado2D s0 = Soldado(0), s1 = Soldado(1);
+        s0.gameObject.AddComponent<putoError>().plantaFallo = 0;
+        s1.gameObject.AddComponent<putoError>().plantaFallo = 1;
+        s1.transform.rotation = Quaternion.Euler(0, 180, 0);
+        Soldado2D nuevo = Prefab<Soldado2D>("nuevo", "soldado", typeof(Animator), typeof(AudioSource));
+        foreach (int planta in new[] { 0, 1 })
+        {
+            crearSoldados c = Build<crearSoldados>();
+            c.numeroPlanta = planta; c.soldado = nuevo.gameObject; c.transform.position = new Vector3(3, planta, 0);
+            Active(c);
+        }
+        Player.Run(0.1f);
+        Assert.Empty(oyente.oidos);
+        Player.Run(0.04f);
+        Assert.Equal(new[] { "falloAPK=1" }, oyente.oidos);
+        Assert.True(s1 == null && s0 != null);
+        Player.Run(0.2f);
+        GameObject[] soldados = GameObject.FindGameObjectsWithTag("soldado");
+        Assert.Equal(2, soldados.Length);
+        Assert.Equal(new Vector3(3, 1, 0), soldados[1].transform.position);
+    }
+
+    [Fact]
+    public void AnEnemyTouchingASoldierEndsTheMatchOrPausesTheGame()
+    {
+        Soldado2D s = Soldado(0);
+        Soldado0 s0 = Build<Soldado0>(typeof(AudioSource));
+        s0.xRecarga = 700;
+        Active(s0);
+        Player.Run(0.02f);
+        Collision2D zombi = new Collision2D(Cuerpo(0));
+        s.gameObject.SendMessage("OnCollisionStay2D", new Collision2D(Obj("amigo")));
+        Assert.Empty(oyente.oidos);
+        s.gameObject.SendMessage("OnCollisionStay2D", zombi);
+        Assert.Equal(new[] { "acabarPartida" }, oyente.oidos);
+        Recargar(0);
+        Assert.Single(oyente.oidos);
+        s0.gameObject.SendMessage("OnCollisionStay2D", zombi);
+        Assert.Contains("prueba game over", consola.ToString());
+        Assert.Contains("Debug.Break", consola.ToString());
+    }
+
+    [Fact]
+    public void MoneyPaysRisesSpinsAndGoes()
+    {
+        Puntuacion hud = Hud();
+        Player.Run(0.02f);
+        Dinero d = Active(Build<Dinero>(typeof(Rigidbody2D)));
+        d.valorMonetario = 15;
+        Player.Run(0.02f);
+        Assert.Equal("$15", hud.dineroText.text);
+        Player.Run(1f);
+        Assert.InRange(d.transform.position.y, 0.98f, 1.02f);
+        Assert.NotEqual(Quaternion.identity, d.transform.rotation);
+        Player.Run(0.46f);
+        Assert.True(d != null);
+        Player.Run(0.04f);
+        Assert.True(d == null);
+    }
+}
