@@ -109,7 +109,60 @@ public abstract class MatchTest : HostTest
         return b.gameObject;
     }
 
-    protected static GameObject[] Alertas() { return Enumerable.Range(0, 4).Select(i => { GameObject a = Obj("alerta"); a.SetActive(false); return a; }).ToArray(); }
+    protected static GameObject[] Alertas() { return Enumerable.Range(0, 4).Select(i => Apagado("alerta")).ToArray(); }
+
+    protected static GameObject Apagado(string nombre, Type tipo = null)
+    {
+        GameObject go = Obj(nombre);
+        go.SetActive(false);
+        if (tipo != null) Add(go, tipo);
+        return go;
+    }
+
+    protected static BotonMagia Boton(int fase)
+    {
+        EstadoJuego.estadoJuego.mejoraEstadoArmaEspecial = 4;
+        BotonMagia b = Build<BotonMagia>();
+        b.reconocedorDeFase = fase; b.xRecarga = 0.6f; b.yRecarga = 0.8f;
+        b.explosion1 = Apagado("e1"); b.explosion2 = Apagado("e2"); b.explosion3 = Apagado("e3");
+        b.particulasBoton = Apagado("particulas"); b.planoLuz = Apagado("luz"); b.rayoMoyano = Apagado("rayo", typeof(SuperLaser));
+        Helicoptero heli = Prefab<Helicoptero>("heli", "heli", typeof(Rigidbody2D), typeof(AudioSource));
+        heli.balasParticulas = Obj("balas", 0, 0, heli.transform);
+        heli.balasParticulas.SetActive(false);
+        heli.miniExplosiones = Prefab<disparoHelicoptero>("mini", "mini").gameObject;
+        b.HelicopteroJose = heli.gameObject;
+        return Active(b);
+    }
+
+    protected static GameObject Recogida(Type tipo)
+    {
+        GameObject go = Apagado(tipo.Name, tipo);
+        go.tag = "arma";
+        return go;
+    }
+
+    protected static GeneradorArma GeneradorArmas(int comprado, int planta)
+    {
+        EstadoJuego.estadoJuego.mejoraEstadoArmas = comprado;
+        GeneradorArma gen = Build<GeneradorArma>();
+        gen.comodinGenerador = true;
+        gen.plantaArmaGenerador = planta;
+        gen.tiempoAparicionArma = new[] { 2f };
+        gen.objArma = new[] { Recogida(typeof(Revolver)) };
+        return Active(gen);
+    }
+
+    protected static GeneradorInocente Inocentes()
+    {
+        Inocente prefab = Prefab<Inocente>("inocente", "inocente", typeof(Rigidbody2D), typeof(Collider2D), typeof(AudioSource));
+        prefab.inocenteDead = prefab.audio;
+        prefab.inocenteXXX = Obj("anim", 0, 0, prefab.transform);
+        prefab.inocenteXXX.AddComponent<Animator>();
+        GeneradorInocente gen = Build<GeneradorInocente>();
+        gen.inocente = prefab.gameObject;
+        gen.tiempoAparicionInocente = new[] { 2f, 2f, 2f };
+        return Active(gen);
+    }
 
     protected static paredDisparo Pared(int planta, GameObject[] alertas)
     {

@@ -305,33 +305,13 @@ public class ShootingTests : MatchTest
 
 public class WeaponTests : MatchTest
 {
-    static GameObject Recogida(Type tipo)
-    {
-        GameObject go = Obj(tipo.Name);
-        go.SetActive(false);
-        go.tag = "arma";
-        Add(go, tipo);
-        return go;
-    }
-
-    static GeneradorArma GeneradorArmas(int comprado)
-    {
-        EstadoJuego.estadoJuego.mejoraEstadoArmas = comprado;
-        GeneradorArma gen = Build<GeneradorArma>();
-        gen.comodinGenerador = true;
-        gen.plantaArmaGenerador = 1;
-        gen.tiempoAparicionArma = new[] { 2f };
-        gen.objArma = new[] { Recogida(typeof(Revolver)) };
-        return Active(gen);
-    }
-
     [Fact]
     public void APickupFromTheGeneratorArmsItsFloorForTwentySeconds()
     {
         GameObject[] alertas = Alertas();
         paredDisparo p0 = Pared(0, alertas), p1 = Pared(1, alertas);
         Soldado2D s0 = Soldado(0), s1 = Soldado(1);
-        GeneradorArmas(0);
+        GeneradorArmas(0, 1);
         Player.Run(12f);
         Assert.Equal(0, Cuantos("arma"));
         Player.Run(0.04f);
@@ -359,10 +339,10 @@ public class WeaponTests : MatchTest
     [Fact]
     public void TheGeneratorWaitsForABoughtWeaponAFreeFieldAndARunningMatch()
     {
-        GeneradorArmas(-1);
+        GeneradorArmas(-1, 1);
         Player.Run(16f);
         Assert.Equal(0, Cuantos("arma"));
-        GeneradorArmas(0);
+        GeneradorArmas(0, 1);
         Player.Run(12.1f);
         GameObject primera = GameObject.FindGameObjectWithTag("arma");
         Player.Run(5.9f);
@@ -516,29 +496,6 @@ public class FacadeTests : MatchTest
 
 public class SpecialPowerTests : MatchTest
 {
-    static GameObject Apagado(string nombre, Type tipo = null)
-    {
-        GameObject go = Obj(nombre);
-        go.SetActive(false);
-        if (tipo != null) Add(go, tipo);
-        return go;
-    }
-
-    static BotonMagia Boton(int fase)
-    {
-        EstadoJuego.estadoJuego.mejoraEstadoArmaEspecial = 4;
-        BotonMagia b = Build<BotonMagia>();
-        b.reconocedorDeFase = fase; b.xRecarga = 0.6f; b.yRecarga = 0.8f;
-        b.explosion1 = Apagado("e1"); b.explosion2 = Apagado("e2"); b.explosion3 = Apagado("e3");
-        b.particulasBoton = Apagado("particulas"); b.planoLuz = Apagado("luz"); b.rayoMoyano = Apagado("rayo", typeof(SuperLaser));
-        Helicoptero heli = Prefab<Helicoptero>("heli", "heli", typeof(Rigidbody2D), typeof(AudioSource));
-        heli.balasParticulas = Obj("balas", 0, 0, heli.transform);
-        heli.balasParticulas.SetActive(false);
-        heli.miniExplosiones = Prefab<disparoHelicoptero>("mini", "mini").gameObject;
-        b.HelicopteroJose = heli.gameObject;
-        return Active(b);
-    }
-
     static int Magias(Oyente o) { return o.oidos.Count(n => n == "magiaEspecial"); }
 
     [Fact]
@@ -657,14 +614,7 @@ public class BarricadeInnocentTests : MatchTest
     [Fact]
     public void InnocentsComeAfterTheGraceWalkAndFallWhenShot()
     {
-        Inocente prefab = Prefab<Inocente>("inocente", "inocente", typeof(Rigidbody2D), typeof(Collider2D), typeof(AudioSource));
-        prefab.inocenteDead = prefab.audio;
-        prefab.inocenteXXX = Obj("anim", 0, 0, prefab.transform);
-        prefab.inocenteXXX.AddComponent<Animator>();
-        GeneradorInocente gen = Build<GeneradorInocente>();
-        gen.inocente = prefab.gameObject;
-        gen.tiempoAparicionInocente = new[] { 2f, 2f, 2f };
-        Active(gen);
+        Inocentes();
         Player.Run(7f);
         Assert.Equal(0, Cuantos("inocente"));
         Player.Run(0.1f);
@@ -761,5 +711,107 @@ public class SoldierTests : MatchTest
         Assert.True(d != null);
         Player.Run(0.04f);
         Assert.True(d == null);
+    }
+}
+
+public class SceneryTests : MatchTest
+{
+    [Fact]
+    public void TheSceneryMovesWithinItsBoundsAndGoesInTime()
+    {
+        Transform admiracion = Active(Build<AdmiracionMovimiento>()).transform, hierba = Active(Build<HierbaViento>()).transform;
+        FlechasHow roja = Build<FlechasHow>(), otra = Active(Build<FlechasHow>());
+        roja.name = "ArrowRed";
+        Active(roja);
+        Transform lampara = Active(Build<Lampara>(typeof(AudioSource), typeof(Light))).transform;
+        LamparaFuego fuego = Build<LamparaFuego>(typeof(Light));
+        fuego.minIntensity = 0.2f; fuego.maxIntensity = 0.6f;
+        ScrollParallax fondo = Build<ScrollParallax>(typeof(Renderer));
+        fondo.velocidadScroll = 0.1f;
+        QuitarFachada cae = Active(Build<QuitarFachada>(typeof(AudioSource), typeof(Rigidbody2D))), sale = Build<QuitarFachada>(typeof(AudioSource), typeof(Rigidbody2D));
+        sale.exclusor = 1;
+        ExplicacionFugaz fugaz = Build<ExplicacionFugaz>(typeof(Rigidbody2D));
+        GameObject[] partes = Enumerable.Range(0, 6).Select(i => { GameObject p = Obj(); p.AddComponent<Rigidbody2D>(); return p; }).ToArray();
+        fugaz.dedo1 = partes[0]; fugaz.dedo2 = partes[1]; fugaz.texto1 = partes[2]; fugaz.texto2 = partes[3]; fugaz.texto3 = partes[4]; fugaz.texto4 = partes[5];
+        foreach (MonoBehaviour m in new MonoBehaviour[] { fuego, fondo, sale, fugaz }) Active(m);
+        GameObject destructor = Active(Build<Destructor>()).gameObject, intruso = Obj();
+        destructor.SendMessage("OnTriggerEnter2D", intruso.AddComponent<Collider2D>());
+        float[] min = { 9, 9, 9, 999, 9 }, max = { 0, 0, -99, 0, 0 };
+        var hitos = new List<string>();
+        for (int i = 0; i < 1000; i++)
+        {
+            Player.Run(0.02f);
+            float[] v = { admiracion.localScale.x, roja.transform.localScale.x, Angle(hierba.rotation.z, hierba.rotation.w), Angle(lampara.rotation.x, lampara.rotation.w), fuego.light.intensity };
+            for (int k = 0; k < 5; k++) { min[k] = Math.Min(min[k], v[k]); max[k] = Math.Max(max[k], v[k]); }
+            if (i == 100) hitos.Add(cae.audio.isPlaying + " " + sale.rigidbody2D.velocity.x + " " + fugaz.dedo1.rigidbody2D.velocity.x + " " + fugaz.rigidbody2D.velocity.x);
+            if (i == 256) hitos.Add(fugaz.dedo2.rigidbody2D.velocity.x + " " + fugaz.texto4.rigidbody2D.velocity.x);
+            if (i == 224 || i == 226 || i == 256 || i == 258 || i == 313 || i == 315) hitos.Add((cae != null) + " " + (sale != null) + " " + (fugaz != null));
+        }
+        float[][] limites = { new[] { 0.19f, 0.2f, 0.29f, 0.31f }, new[] { 0.58f, 0.6f, 0.83f, 0.87f }, new[] { -8.01f, -7.99f, -1.01f, -0.99f },
+            new[] { 49.9f, 50.1f, 129.9f, 130.1f }, new[] { 0.2f, 0.35f, 0.45f, 0.6f } };
+        for (int k = 0; k < 5; k++) { Assert.InRange(min[k], limites[k][0], limites[k][1]); Assert.InRange(max[k], limites[k][2], limites[k][3]); }
+        Assert.Equal(new Vector3(1, 1, 1), otra.transform.localScale);
+        Assert.InRange(fondo.renderer.material.mainTextureOffset.x, Time.time * 0.1f - 0.001f, Time.time * 0.1f + 0.001f);
+        Assert.Equal(new[] { "True -1.85 2 3.5", "True True True", "False True True", "-3 -3", "False True True", "False False True", "False False True", "False False False" }, hitos);
+        Assert.True(intruso == null);
+        Assert.True(cae.transform.rotation.x != 0);
+        EstadoJuego.estadoJuego.numeroWaveLabScience = 3;
+        fugaz = Build<ExplicacionFugaz>(typeof(Rigidbody2D));
+        fugaz.dedo1 = partes[0]; fugaz.dedo2 = partes[1];
+        Active(fugaz);
+        Player.Run(0.02f);
+        Assert.True(fugaz == null);
+    }
+}
+
+public class WholeMatchTests : MatchTest
+{
+    [Fact]
+    public void AMatchFromTheSceneToTheGameOverScreenWithTheRunSaved()
+    {
+        EstadoJuego.estadoJuego.estadoDinero = 100;
+        Puntuacion hud = Hud();
+        ActualizarValoresGameOver fin = PanelGameOver(hud);
+        Generador gen = Build<Generador>();
+        gen.sincronizadorOla = hud;
+        gen.transform.position = new Vector3(9, 0, 0);
+        gen.objZombie = Enumerable.Repeat(Zombi<ZombieZero>(9, 1).gameObject, 13).ToArray();
+        gen.tiempoAparicionZombie = Enumerable.Repeat(3f, 17).ToArray();
+        Active(gen);
+        GameObject[] alertas = Alertas();
+        paredDisparo[] paredes = Enumerable.Range(0, 4).Select(i => Pared(i, alertas)).ToArray();
+        Soldado2D[] soldados = Enumerable.Range(0, 4).Select(Soldado).ToArray();
+        Active(Build<Barril>(typeof(AudioSource)));
+        GeneradorArmas(0, 2);
+        Inocentes();
+        Boton(0);
+        Player.Run(5.1f);
+        ZombieZero zombi = GameObject.FindGameObjectWithTag("enemigo").GetComponent<ZombieZero>();
+        for (int i = 0; i < 2; i++)
+        {
+            paredes[0].generadorBalas.transform.position = Impacto(zombi).position;
+            paredes[0].gameObject.SendMessage("OnMouseDown");
+            zombi.gameObject.SendMessage("OnTriggerEnter2D", zombi.collider2D);
+        }
+        Player.Run(0.4f);
+        Assert.True(zombi == null);
+        Player.Run(12.6f - Time.time);
+        GameObject.FindGameObjectWithTag("arma").SendMessage("OnMouseDown");
+        Recargar(0);
+        Player.Run(1.04f);
+        Assert.Equal(new[] { 0, 0, 1, 0 }, paredes.Select(p => p.numeroDeBalas == 6 ? p.TipoDeBala : -1));
+        Assert.True(soldados[2].firstWeapon.activeSelf);
+        Collision2D bala = new Collision2D(Obj("bala"));
+        bala.gameObject.tag = "municion";
+        foreach (GameObject inocente in GameObject.FindGameObjectsWithTag("inocente").Take(3)) inocente.SendMessage("OnCollisionEnter2D", bala);
+        Player.Run(0.02f);
+        Assert.Equal(0, Cuantos("enemigo"));
+        Assert.True(fin.gameObject.activeSelf);
+        Assert.Equal(new[] { "I", "I", "100" }, new[] { fin.ValueWave.text, fin.ValueMax.text, fin.valueMoney.text });
+        Player.Run(10f);
+        Assert.Equal(0, Cuantos("enemigo"));
+        Player.Clear();
+        EstadoJuego estado = Estado();
+        Assert.Equal(new[] { 100, 1 }, new[] { estado.estadoDinero, estado.numeroWaveLabScience });
     }
 }
