@@ -188,7 +188,5 @@ namespace UnityEngine
                 position = p;
             }
         }
-
-        internal override Component Copy() { return new Transform(); }
     }
 }
