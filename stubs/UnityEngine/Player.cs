@@ -47,21 +47,23 @@ namespace UnityEngine
         {
             frame++;
             Time.time = (float)now;
-            foreach (MonoBehaviour mb in Live()) if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
-            foreach (MonoBehaviour mb in Live()) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate");
+            // One list a frame: what is created during the frame starts on the next one.
+            List<MonoBehaviour> live = Live();
+            foreach (MonoBehaviour mb in live) if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
+            foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "FixedUpdate");
             foreach (GameObject go in objects.ToArray())
             {
                 Rigidbody2D body = go.GetComponent<Rigidbody2D>();
                 if (go.alive && go.activeInHierarchy && body != null && !body.isKinematic)
                     go.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
             }
-            foreach (MonoBehaviour mb in Live()) if (mb.started && Runs(mb)) Call(mb, "Update");
+            foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "Update");
             foreach (Routine r in routines.ToArray())
                 if (routines.Contains(r) && r.frame < frame && now + 1e-6 >= r.wake) Step(r);
             foreach (Routine r in invokes.ToArray())
                 if (now + 1e-6 >= r.wake) { invokes.Remove(r); if (r.owner.alive) Call(r.owner, r.method, null, false); }
             GUI.tap = taps.Count > 0 ? taps.Dequeue() : (Vector2?)null;
-            foreach (MonoBehaviour mb in Live()) if (mb.started && Runs(mb)) Call(mb, "OnGUI");
+            foreach (MonoBehaviour mb in live) if (mb.started && Runs(mb)) Call(mb, "OnGUI");
             GUI.tap = null;
             foreach (Object o in doomed.ToArray()) Kill(o);
             doomed.Clear();
