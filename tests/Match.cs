@@ -134,6 +134,16 @@ public abstract class MatchTest : HostTest
         return Active(b);
     }
 
+    protected static Generador Oleadas(Puntuacion hud, GameObject[] zombis, float[] tiempos)
+    {
+        Generador gen = Build<Generador>();
+        gen.transform.position = new Vector3(9, 1, 0);
+        gen.sincronizadorOla = hud;
+        gen.objZombie = zombis;
+        gen.tiempoAparicionZombie = tiempos;
+        return Active(gen);
+    }
+
     protected static GameObject Recogida(Type tipo)
     {
         GameObject go = Apagado(tipo.Name, tipo);

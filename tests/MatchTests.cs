@@ -58,12 +58,8 @@ public class ZombieTests : MatchTest
     public void TheGeneratorSendsZombiesThatGrowInKindAndPaceWithTheWave()
     {
         Puntuacion hud = Hud();
-        Generador gen = Build<Generador>();
-        gen.transform.position = new Vector3(9, 1, 0);
-        gen.sincronizadorOla = hud;
-        gen.objZombie = Enumerable.Range(0, 13).Select(i => { ZombieZero z = Zombi<ZombieZero>(); z.name = "z" + i; return z.gameObject; }).ToArray();
-        gen.tiempoAparicionZombie = Enumerable.Range(0, 17).Select(i => 0.5f + 0.1f * i).ToArray();
-        Active(gen);
+        Oleadas(hud, Enumerable.Range(0, 13).Select(i => { ZombieZero z = Zombi<ZombieZero>(); z.name = "z" + i; return z.gameObject; }).ToArray(),
+            Enumerable.Range(0, 17).Select(i => 0.5f + 0.1f * i).ToArray());
         Player.Run(5f);
         Assert.Equal(0, Cuantos("enemigo"));
         Player.Run(0.06f);
@@ -772,12 +768,7 @@ public class WholeMatchTests : MatchTest
         EstadoJuego.estadoJuego.estadoDinero = 100;
         Puntuacion hud = Hud();
         ActualizarValoresGameOver fin = PanelGameOver(hud);
-        Generador gen = Build<Generador>();
-        gen.sincronizadorOla = hud;
-        gen.transform.position = new Vector3(9, 0, 0);
-        gen.objZombie = Enumerable.Repeat(Zombi<ZombieZero>(9, 1).gameObject, 13).ToArray();
-        gen.tiempoAparicionZombie = Enumerable.Repeat(3f, 17).ToArray();
-        Active(gen);
+        Oleadas(hud, Enumerable.Repeat(Zombi<ZombieZero>(9, 1).gameObject, 13).ToArray(), Enumerable.Repeat(3f, 17).ToArray());
         GameObject[] alertas = Alertas();
         paredDisparo[] paredes = Enumerable.Range(0, 4).Select(i => Pared(i, alertas)).ToArray();
         Soldado2D[] soldados = Enumerable.Range(0, 4).Select(Soldado).ToArray();
