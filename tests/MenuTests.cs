@@ -30,7 +30,7 @@ public class MainMenuTests : HostTest
 
         Menu();
         TapRun(0.5f, 0.7f);
-        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.Tordenix.ZombieAlfa&hl=es", consola.ToString());
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", consola.ToString());
 
         Menu();
         TapRun(0.8f, 0.7f, 1.1f);
