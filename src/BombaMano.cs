@@ -54,7 +54,7 @@ public class BombaMano : MonoBehaviour {
 		}
 		// Ground contact also detonates, spawning the explosion at the grenade's position before
 		// it is removed.
-		if(Physics2D.OverlapCircle(transform.position, 0.5f, suelo)){
+		else if(Physics2D.OverlapCircle(transform.position, 0.5f, suelo)){
 			pasoAtrasBomba();
 		}
 		

@@ -47,6 +47,11 @@ public class MainMenu: MonoBehaviour {
             }
         }
     }
+    //al volver de la tienda (Rate) el menú vuelve a mostrarse
+    void OnApplicationPause(bool pausado)
+    {
+        if (!pausado) botonPulsado = false;
+    }
     public IEnumerator cargarSceneLevels()
     {
         audio.Play();

@@ -22,6 +22,7 @@ public class ZombieFive : MonoBehaviour {
 	public float velocidadZombie0 = -0.5f;
 	public int vida = 5; 
 	public int cantidadDeSuerte = 5; 
+	bool muriendo;
 
 	void Awake(){
 		animator = zombieXX5.GetComponent<Animator>(); 
@@ -47,7 +48,7 @@ public class ZombieFive : MonoBehaviour {
 	void FixedUpdate () {
 		rigidbody2D.velocity = new Vector2(velocidadZombie0, rigidbody2D.velocity.y); 
 
-		if(vida < 5)
+		if(vida < 5 && !muriendo)
 		{
 			velocidadZombie0 = -1.5f;
 			animator.SetInteger("vidaAnim", 4); 
@@ -92,6 +93,8 @@ public class ZombieFive : MonoBehaviour {
 	} 
 	
 	public IEnumerator zombieMuere(){
+		if(muriendo) yield break;
+		muriendo = true;
 		animator.SetInteger("vidaAnim", 0);
 		yield return new WaitForSeconds(0.45f);
 		int suerte = Random.Range(0,cantidadDeSuerte); 

@@ -52,6 +52,7 @@ public class ZombieFour : MonoBehaviour {
 		if(resurreccion){
 			animator.SetBool("resucitar",true); 
 			StartCoroutine(levantandose()); 
+			resurreccion = false;
 		}
 	}
 	
@@ -97,7 +98,7 @@ public class ZombieFour : MonoBehaviour {
 			radioImpactoObjeto.SetActive(false); 
 			rigidbody2D.isKinematic = true; 
 		}
-		if(vida < 1)
+		else if(vida < 1)
 		{
 			StartCoroutine(zombieMuere());
 		}

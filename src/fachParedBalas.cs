@@ -3,11 +3,11 @@ using System.Collections;
 
 public class fachParedBalas : MonoBehaviour {
 
-	private float anchuraBarra = Screen.width*0.18f;
+	private float anchuraBarra;
 	
-	private float valorRestaBalas=Screen.width*0.03f;
+	private float valorRestaBalas;
 	
-	private float valorRestaCartuchos=Screen.width*0.036f;
+	private float valorRestaCartuchos;
 	
 	public GUISkin botonesTrasparentes;
 	
@@ -70,6 +70,12 @@ public class fachParedBalas : MonoBehaviour {
 		NotificationCenter.DefaultCenter().AddObserver(this,"ArmaEspecial");
 		
 		NotificationCenter.DefaultCenter().AddObserver(this,"ComprobarArmaYPlanta");
+
+		anchuraBarra=Screen.width*0.18f;
+
+		valorRestaBalas=Screen.width*0.03f;
+
+		valorRestaCartuchos=Screen.width*0.036f;
 
 		valorRestaTemporal=valorRestaBalas;
 		

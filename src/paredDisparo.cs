@@ -5,11 +5,11 @@ public class paredDisparo : MonoBehaviour {
 	
 	public GameObject admiracionAlerta0,admiracionAlerta1,admiracionAlerta2,admiracionAlerta3;
 	
-	private float anchuraBarra = Screen.width*0.18f;
+	private float anchuraBarra;
 	
-	private float valorRestaBalas=Screen.width*0.03f;
+	private float valorRestaBalas;
 	
-	private float valorRestaCartuchos=Screen.width*0.036f;
+	private float valorRestaCartuchos;
 	
 	public GUIStyle barraBalas;
 	
@@ -71,6 +71,12 @@ public class paredDisparo : MonoBehaviour {
 		NotificationCenter.DefaultCenter().AddObserver(this,"ComprobarArmaYPlanta");
 
 		NotificationCenter.DefaultCenter().AddObserver(this,"acabarPartida");
+
+		anchuraBarra=Screen.width*0.18f;
+
+		valorRestaBalas=Screen.width*0.03f;
+
+		valorRestaCartuchos=Screen.width*0.036f;
 
 		valorRestaTemporal=valorRestaBalas;
 		

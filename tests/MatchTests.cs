@@ -102,7 +102,7 @@ public class ZombieTests : MatchTest
             Assert.True(((GameObject)Campo(z, "sangre")).activeSelf);
             float fin = t == typeof(ZombieZero) ? 0.35f : 0.45f;
             Player.Run(fin - 0.02f);
-            Assert.True(z != null && z.rigidbody2D.velocity.x != velocidad);
+            Assert.True(z != null && z.rigidbody2D.velocity.x > 0 && Anim(z).GetInteger("vidaAnim") == 0);
             Player.Run(0.04f);
             Assert.True(z == null);
         }
@@ -222,6 +222,9 @@ public class RisingZombieTests : MatchTest
         Golpe(cuatro, Bala);
         Player.Run(0.1f);
         Assert.Equal(-0.5f, cuatro.rigidbody2D.velocity.x);
+        Post("magiaEspecial");
+        Player.Run(0.1f);
+        Assert.Equal(2, Anim(cuatro).GetInteger("vidaAnim"));
         Golpe(cuatro, Bala);
         Golpe(resu, BalaFranco);
         Player.Run(0.02f);
@@ -324,7 +327,7 @@ public class WeaponTests : MatchTest
         Assert.Equal(new[] { 0, 1, 6 }, new[] { p0.TipoDeBala, p1.TipoDeBala, p1.numeroDeBalas });
         Assert.Same(p1.revolverSound, p1.audio.clip);
         Player.Run(0.06f);
-        Assert.Equal(new[] { true, true, false, false, false }, Armas(s1));
+        Assert.Equal(new[] { false, true, false, false, false }, Armas(s1));
         Assert.Equal(new[] { true, false, false, false, false }, Armas(s0));
         Player.Run(20f);
         Assert.Equal(new[] { 0, 6 }, new[] { p1.TipoDeBala, p1.numeroDeBalas });
@@ -460,6 +463,7 @@ public class FacadeTests : MatchTest
         Assert.Equal(2, granadas.Length);
         Assert.True(granadas.All(g => !g.rigidbody2D.isKinematic && g.rigidbody2D.velocity.x == -0.5f && !g.transform.rotation.Equals(Quaternion.identity)));
         foreach (BombaMano g in granadas) Cuerpo(g.transform.position.x, g.transform.position.y + 0.3f, Suelo);
+        Cuerpo(granadas[0].transform.position.x, granadas[0].transform.position.y);
         Player.Run(0.04f);
         Assert.True(granadas.All(g => g == null));
         Assert.Equal(2, Cuantos("explosion"));

@@ -28,11 +28,11 @@ public class MainMenuTests : HostTest
         TapRun(0.1f, 0.7f, 1.1f);
         Assert.Equal("Credits", Application.loadedLevelName);
 
-        Menu();
+        MainMenu menu = Menu();
         TapRun(0.5f, 0.7f);
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=", consola.ToString());
 
-        Menu();
+        menu.gameObject.SendMessage("OnApplicationPause", false);
         TapRun(0.8f, 0.7f, 1.1f);
         Assert.DoesNotContain("Quit", consola.ToString());
         Player.Run(0.2f);

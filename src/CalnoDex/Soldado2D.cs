@@ -119,8 +119,10 @@ namespace CalnoDex
 		public IEnumerator volverSkinBasico(){
 			yield return new WaitForSeconds(0.15f);
 
-				// Each case enables one special weapon object and disables the other three.
+				// The basic weapon is hidden; each case enables one special weapon object and
+				// disables the other three.
 				if(aceptoCambioSkin){
+					basicWeapon.SetActive(false);
 					if(temporalAsignarSkin == 1 && aceptoCambioSkin){
 						firstWeapon.SetActive(true);
 						secondWeapon.SetActive(false);
