@@ -37,7 +37,6 @@ public class Barril : MonoBehaviour {
 			// Durability drops by one per physics step of enemy contact; starting from 50, the
 			// barrel is destroyed on the 51st step, when it reaches -1.
 			aguanteBarril--;
-		}
 		// The sound plays on passing 224, 174, 124, 74 and 24, so a barrel starting at 125 plays
 		// it three times.
 		if(aguanteBarril == 24){
@@ -59,6 +58,7 @@ public class Barril : MonoBehaviour {
 			if(aguanteBarril < 0){
 				Destroy(gameObject);
 			}
+		}
 	}
 	
 }

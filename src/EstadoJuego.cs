@@ -116,7 +116,16 @@ public class EstadoJuego : MonoBehaviour {
 
             //deserializamos el fichero creado pasandole su valor a los datos
             //guardados en la clase creada
-            DatosAGuardar datos = (DatosAGuardar)bf.Deserialize(file);
+            DatosAGuardar datos;
+            try
+            {
+                datos = (DatosAGuardar)bf.Deserialize(file);
+            }
+            finally
+            {
+                //cerramos la stream del fichero, también si no se puede leer
+                file.Close();
+            }
 
 
             //ahora podemos saber el estado de todas las variables
@@ -132,8 +141,6 @@ public class EstadoJuego : MonoBehaviour {
             numeroWaveUnderground=datos.numeroWaveUnderground;
             numeroWaveLabScience=datos.numeroWaveLabScience;
             numeroWaveLabBio=datos.numeroWaveLabBio;
-            //cerramos la stream del fichero
-            file.Close();
         }
         else
         {

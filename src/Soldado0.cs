@@ -54,9 +54,8 @@ public class Soldado0 : MonoBehaviour {
 
 		yield return new WaitForSeconds(20.0f);
 		
-		// plantaTemp holds the floor from the latest check, so a pickup on another floor during
-		// the 20 s leaves the special sprite in place. The flag is cleared either way.
-		if(plantaTemp == planta && aceptoCambioSkin){
+		// The pistol sprite comes back if this floor accepted a change; the flag is then cleared.
+		if(aceptoCambioSkin){
 			gameObject.GetComponent<SpriteRenderer>().sprite = soldadoderechapistola;
 		}
 		aceptoCambioSkin = false;

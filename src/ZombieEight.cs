@@ -1,7 +1,8 @@
 /*
  * A zombie that walks at velocidadZombie0, attacks any barrel it reaches and loses health by
- * bullet type. Damage, magiaEspecial or a bomb runs zombieMuere: the zombie drifts right, plays
- * its death animation, may drop money and is destroyed. acabarPartida removes it at once.
+ * bullet type. Damage, magiaEspecial or a bomb runs zombieMuere: the zombie drifts right (a bomb
+ * flings it away instead), plays its death animation, may drop money and is destroyed.
+ * acabarPartida removes it at once.
  */
 using UnityEngine;
 using System.Collections;
@@ -26,6 +27,7 @@ public class ZombieEight : MonoBehaviour {
 	public float velocidadZombie0 = -0.3f;
 	public int vida = 2;
 	public int cantidadDeSuerte = 5;
+	private bool muriendo;
 
 	// Use this for initialization
 	void Awake () {
@@ -92,6 +94,8 @@ public class ZombieEight : MonoBehaviour {
 	}
 	
 	public IEnumerator zombieMuere(){
+		if(muriendo) yield break;
+		muriendo = true;
 		velocidadZombie0 = 1.0f;
 		animator.SetInteger("vidaAnim", 0);
 		yield return new WaitForSeconds(0.45f); 
@@ -112,6 +116,7 @@ public class ZombieEight : MonoBehaviour {
 		// those right of it are flung right, both with upward speed 6. A zombie exactly at that
 		// position keeps its velocity.
 		float posicionBomba = (float) notification.data;
+		StartCoroutine(zombieMuere());
 		if(posicionXZombie < posicionBomba){
 			velocidadZombie0 = -10.0f;
 			rigidbody2D.velocity = new Vector2(-20.0f, 6.0f);
@@ -120,7 +125,5 @@ public class ZombieEight : MonoBehaviour {
 			velocidadZombie0 = 10.0f;
 			rigidbody2D.velocity = new Vector2(20.0f, 6.0f);
 		}
-		
-		StartCoroutine(zombieMuere());
 	}
 }

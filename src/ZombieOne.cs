@@ -22,6 +22,7 @@ public class ZombieOne : MonoBehaviour {
 	public float velocidadZombie0 = -1.5f;
 	public int vida = 1; 
 	public int cantidadDeSuerte = 5; 
+	bool muriendo;
 	
 	void Awake(){
 		animator = zombieXX1.GetComponent<Animator>(); 
@@ -86,6 +87,8 @@ public class ZombieOne : MonoBehaviour {
 	} 
 	
 	public IEnumerator zombieMuere(){
+		if(muriendo) yield break;
+		muriendo = true;
 		animator.SetInteger("vidaAnim", 0);
 		yield return new WaitForSeconds(0.45f);
 		int suerte = Random.Range(0,cantidadDeSuerte); 

@@ -22,6 +22,7 @@ public class ZombieTwo : MonoBehaviour {
 	public float velocidadZombie0 = -0.3f;
 	public int vida = 5; 
 	public int cantidadDeSuerte = 5; 
+	bool muriendo;
 	
 	void Awake(){
 		animator = zombieXX2.GetComponent<Animator>(); 
@@ -86,6 +87,8 @@ public class ZombieTwo : MonoBehaviour {
 	} 
 	
 	public IEnumerator zombieMuere(){
+		if(muriendo) yield break;
+		muriendo = true;
 		animator.SetInteger("vidaAnim", 0);
 		yield return new WaitForSeconds(0.45f);
 		int suerte = Random.Range(0,cantidadDeSuerte); 

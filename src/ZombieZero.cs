@@ -22,6 +22,7 @@ public class ZombieZero : MonoBehaviour {
 	public float velocidadZombie0 = -0.45f;
 	public int vida = 2; 
 	public int cantidadDeSuerte = 5; 
+	bool muriendo;
 	
 	void Awake(){
 		animator = zombieXXX.GetComponent<Animator>(); 
@@ -86,6 +87,8 @@ public class ZombieZero : MonoBehaviour {
 	} 
 
 	public IEnumerator zombieMuere(){
+		if(muriendo) yield break;
+		muriendo = true;
 		animator.SetInteger("vidaAnim", 0);
 		yield return new WaitForSeconds(0.35f);
 		int suerte = Random.Range(0,cantidadDeSuerte); 

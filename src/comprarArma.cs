@@ -157,7 +157,7 @@ public class comprarArma : MonoBehaviour {
 			
 			textoYPrecioBarricada.text="UPGRADE BARRICADE:500$";
 			
-			levelBarricade.text="Level: IV";
+			levelBarricade.text="Level: V";
 			
 		}
 		
@@ -167,7 +167,7 @@ public class comprarArma : MonoBehaviour {
 			
 			textoYPrecioBarricada.text="BARRICADE COMPLETE";
 			
-			levelBarricade.text="Level: V";
+			levelBarricade.text="Level: VI";
 			
 		}
 		

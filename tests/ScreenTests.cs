@@ -202,7 +202,7 @@ public class ArmoryTests : HostTest
     {
         string[] armas = { "BUY WEAPON:30$", "BUY WEAPON:75$", "BUY WEAPONS:270$", "BUY WEAPONS:750$", "ARSENAL COMPLETE" };
         string[] barril = { "UPGRADE BARRICADE:30$|Level: I", "UPGRADE BARRICADE:75$|Level: II", "UPGRADE BARRICADE:150$|Level: III",
-            "UPGRADE BARRICADE:300$|Level: IV", "UPGRADE BARRICADE:500$|Level: IV", "BARRICADE COMPLETE|Level: V" };
+            "UPGRADE BARRICADE:300$|Level: IV", "UPGRADE BARRICADE:500$|Level: V", "BARRICADE COMPLETE|Level: VI" };
         string[] especial = { "UPGRADE Special:30$|Level: I", "UPGRADE Special:75$|Level: II", "UPGRADE Special:150$|Level: III",
             "UPGRADE Special:500$|Level: IV", "Special Complete|Level: V" };
         for (int nivel = 0; nivel < 6; nivel++)
