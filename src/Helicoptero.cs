@@ -47,9 +47,9 @@ public class Helicoptero : MonoBehaviour
     {
         if (!pararInvoke)
         {
-            float minX = UnityEngine.Random.Range(-1.4f, 2.5f);
-            float minY = UnityEngine.Random.Range(-4.9f, 3.3f);
-            Instantiate(miniExplosiones, new Vector3(minX, minY, 0), Quaternion.identity);
+            float posicionX = UnityEngine.Random.Range(-1.4f, 2.5f);
+            float posicionY = UnityEngine.Random.Range(-4.9f, 3.3f);
+            Instantiate(miniExplosiones, new Vector3(posicionX, posicionY, 0), Quaternion.identity);
 
             Invoke("activarDisparosHelicoptero", 0.2f);
         }
